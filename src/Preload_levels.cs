@@ -56,8 +56,7 @@ public class Preload_levels : MonoBehaviour {
 			level_name = "lvl12";
 		}
 		if (dont_go.GetComponent<Dont_Destroy> ().level == 13) {
-			// Level 13 goes to the menu scene.
-			level_name =  "Menu";
+			level_name = "lvl13";
 		}
 		if (dont_go.GetComponent<Dont_Destroy> ().level == 14) {
 			level_name = "lvl14";
@@ -72,8 +71,7 @@ public class Preload_levels : MonoBehaviour {
 			level_name = "lvl17";
 		}
 		if (dont_go.GetComponent<Dont_Destroy> ().level == 18) {
-			// After level 17's finish, level becomes 18 and this sends the player to the menu.
-			level_name = "Menu";
+			level_name = "lvl18";
 		}
 		// Saving here covers open_lvl and counters set by Finish just before.
 		dont_go.GetComponent<Dont_Destroy> ().Save_Offline ();
