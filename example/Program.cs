@@ -41,7 +41,7 @@ public static class Game {
 	/// </summary>
 	public static void Click (string method) {
 		Engine.Step (() => {
-			var behaviour = Engine.objects.SelectMany (go => go.components.OfType<MonoBehaviour> ()).FirstOrDefault (b => b.GetType ().GetMethod (method) != null);
+			var behaviour = Engine.Behaviours ().FirstOrDefault (b => b.GetType ().GetMethod (method) != null);
 			behaviour?.GetType ().GetMethod (method).Invoke (behaviour, null);
 		});
 	}

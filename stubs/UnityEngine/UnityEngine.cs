@@ -41,7 +41,7 @@ namespace UnityEngine {
 				behaviour.Send ("Awake");
 			}
 		}
-		static List<MonoBehaviour> Behaviours () {
+		public static List<MonoBehaviour> Behaviours () {
 			return objects.SelectMany (go => go.components.OfType<MonoBehaviour> ()).ToList ();
 		}
 		/// <summary>
