@@ -28,10 +28,10 @@ public class AnimUV : MonoBehaviour {
 			mat.mainTextureOffset = new Vector2(-offset , -offset);
 		}
 		else if( U ){
-			mat.mainTextureOffset = new Vector2(0 , -offset) ;
+			mat.mainTextureOffset = new Vector2(-offset , 0) ;
 		}
 		else if( V ){
-			mat.mainTextureOffset = new Vector2(-offset , 0) ;
+			mat.mainTextureOffset = new Vector2(0 , -offset) ;
 		}
 
 

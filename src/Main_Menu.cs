@@ -32,7 +32,7 @@ public class Main_Menu : MonoBehaviour {
 			for (int i = 0; i < dont_destroy.open_lvl; i++) {
 				lvls_image [i].color = new Color32 (255, 255, 255, 255);
 			}
-		} else if (dont_destroy.open_lvl > 18 ) {
+		} else if (dont_destroy.open_lvl > 12 ) {
 			for (int i = 0; i < 12; i++) {
 				lvls_image [i].color = new Color32 (255, 255, 255, 255);
 			}

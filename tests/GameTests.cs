@@ -73,6 +73,7 @@ public class GameTests {
 	[Fact]
 	public void PreloaderMapsLevelsUpToEighteenThenMenu () {
 		Begin ("Open_lvl=13");
+		Assert.Equal (255, Get<Image> ("LVL12").color.r);
 		Game.Click ("LVL13");
 		Game.Wait (0.1f);
 		Assert.Equal ("lvl13", Scene);
@@ -167,10 +168,10 @@ public class GameTests {
 		Begin ();
 		Game.Click ("LVL1");
 		Game.Wait (0.1f);
-		float offset = Get<Renderer> ("Background").material.mainTextureOffset.x;
+		float offset = Get<Renderer> ("Background").material.mainTextureOffset.y;
 		float angle = GameObject.Find ("Obstacle").transform.eulerAngles.z;
 		Game.Wait (1);
-		Assert.Equal (offset - 0.1f, Get<Renderer> ("Background").material.mainTextureOffset.x, 3);
+		Assert.Equal (offset - 0.1f, Get<Renderer> ("Background").material.mainTextureOffset.y, 3);
 		Assert.Equal (angle + 90, GameObject.Find ("Obstacle").transform.eulerAngles.z, 3);
 	}
 
