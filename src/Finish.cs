@@ -103,8 +103,8 @@ public class Finish : MonoBehaviour {
 			}
 			// level is the next scene index for Preload_levels, so order matters: it must change
 			// before the loader scene loads.
-			dont_destroy.GetComponent<Dont_Destroy> ().level++;
-			dont_destroy.GetComponent<Dont_Destroy> ().count_win++;
+			dont_destroy.level++;
+			dont_destroy.count_win++;
 			// Checked on every finish, so the achievement is set again on each win after the 50th.
 			if (dont_destroy.count_win >= 50) {
 				SteamUserStats.SetAchievement ("NEW_ACHIEVEMENT_1_16");

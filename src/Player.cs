@@ -69,12 +69,12 @@ public class Player : MonoBehaviour {
 		vert = Input.GetAxis ("Vertical");
 		// Sprite art faces left, so flipX is set for rightward movement.
 		if (move < 0) {
-			if (spr_rendr.GetComponent<SpriteRenderer> ().flipX == true) {
-				spr_rendr.GetComponent<SpriteRenderer> ().flipX = false;
+			if (spr_rendr.flipX == true) {
+				spr_rendr.flipX = false;
 			}
 		} else if (move > 0 ) {
-			if (spr_rendr.GetComponent<SpriteRenderer> ().flipX == false) {
-				spr_rendr.GetComponent<SpriteRenderer> ().flipX = true;
+			if (spr_rendr.flipX == false) {
+				spr_rendr.flipX = true;
 			}
 		}
 		Vector3 movement = new Vector3 (move, vert, 0);
