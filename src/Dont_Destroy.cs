@@ -26,9 +26,7 @@ public class Dont_Destroy : MonoBehaviour {
 	void Start () {
 		Application.targetFrameRate = 60;
 		if (SteamManager.Initialized) {
-			string name = Steamworks.SteamFriends.GetPersonaName();
-
-			Debug.Log(name);
+			Debug.Log(SteamFriends.GetPersonaName());
 		}
 		SteamUserStats.SetAchievement ("NEW_ACHIEVEMENT_1_0");
 		SteamUserStats.StoreStats();

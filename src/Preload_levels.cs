@@ -75,7 +75,7 @@ public class Preload_levels : MonoBehaviour {
 		}
 		// Saving here covers open_lvl and counters set by Finish just before.
 		dont_go.GetComponent<Dont_Destroy> ().Save_Offline ();
-		SceneManager.LoadScene ("" + level_name);
+		SceneManager.LoadScene (level_name);
 	}
 	
 	// Update is called once per frame
