@@ -33,10 +33,10 @@ public class Sound_Button : MonoBehaviour {
 	public void Click_For_Button_Sound() {
 		if (dont_destroy.sound) {
 			dont_destroy.sound = false;
-			GetComponent<Image>().sprite = sound_off;
+			this_image.sprite = sound_off;
 		} else {
 			dont_destroy.sound = true;
-			GetComponent<Image>().sprite = sound_on;
+			this_image.sprite = sound_on;
 		}
 		// Main Camera must carry Sound_In_Game, which applies the new flag.
 		maincamera.GetComponent<Sound_In_Game> ().Check_Sound ();
